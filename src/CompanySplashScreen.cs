@@ -1,0 +1,86 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+/// <summary>
+/// Plays the logo movie once the fade-up ends, then fades to level select; a 6 second timer forces
+/// Skip.
+/// </summary>
+public class CompanySplashScreen : GameScreen
+{
+    #region Member Variables
+    // ------------------------------
+    // Constants
+    const float UI_HEIGHT = 600f;
+    const string MOVIE_FILE_NAME = "AlvivikLogo.mp4";
+
+
+    // Private
+    UIMovie m_movie;
+
+    private bool m_skipped;
+    private bool m_hiding;
+    bool m_playWhenReady;
+    #endregion
+
+    protected void Awake()
+    {
+        // Create the movie
+        GameObject movieGo = new GameObject("movie", typeof(UIMovie));
+        movieGo.transform.SetParent(transform);
+        m_movie = movieGo.GetComponent<UIMovie>();
+        m_movie.GetComponent<UIMovie>().Init(MOVIE_FILE_NAME, UI_HEIGHT);
+    }
+
+    public override void Show()
+    {
+        // Playback waits for both the fade to finish and the movie to be ready, checked in Update.
+        GameController.Instance.UIController.FadeUpUI(() => { m_playWhenReady = true; }, 1f);
+
+        m_skipped = false;
+        m_hiding = false;
+
+        Timer.DelayedCall(6f, Skip);
+    }
+
+    protected void Update()
+    {
+        if (m_playWhenReady && m_movie.Ready)
+        {
+            PlayMovie();
+            m_playWhenReady = false;
+        }
+    }
+
+    private void PlayMovie()
+    {
+        if (!m_skipped && !m_hiding)
+        {
+            // The movie's completion callback moves on to level select.
+            m_movie.Play(HideScreen);
+        }
+    }
+
+    private void HideScreen()
+    {
+        // Guards against leaving twice, which would start the playlist again.
+        if (!m_hiding)
+        {
+            GameController.Instance.UIController.FadeDownUIAndThenShowScreen(UIController.ScreenType.LevelSelect, 1f);
+
+            // Start the background music
+            DarkTonic.MasterAudio.MasterAudio.OnlyPlaylistController.StartPlaylist("Music");
+
+            m_hiding = true;
+        }
+    }
+
+    public void Skip()
+    {
+        // Skip is assumed to end playback through the Play callback, which then hides the screen.
+        if (!m_skipped && m_movie != null)
+        {
+            m_movie.Skip();
+            m_skipped = true;
+        }
+    }
+}
