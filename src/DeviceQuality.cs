@@ -65,9 +65,10 @@ public class DeviceQuality : MonoBehaviour
         set
         {
             m_decalsEnabled = value;
-            // Unlike ApplyDeviceQualityLevel, these setters invoke the event without a null check
-            // and throw with no subscribers.
-            OnDeviceQualitySettingsChanged();
+            if( OnDeviceQualitySettingsChanged != null )
+            {
+                OnDeviceQualitySettingsChanged();
+            }
         }
     }
 
@@ -77,7 +78,10 @@ public class DeviceQuality : MonoBehaviour
         set
         {
             m_antialiasingEnabled = value;
-            OnDeviceQualitySettingsChanged();
+            if( OnDeviceQualitySettingsChanged != null )
+            {
+                OnDeviceQualitySettingsChanged();
+            }
         }
     }
 
@@ -87,7 +91,10 @@ public class DeviceQuality : MonoBehaviour
         set
         {
             m_additionalPostfxEnabled = value;
-            OnDeviceQualitySettingsChanged();
+            if( OnDeviceQualitySettingsChanged != null )
+            {
+                OnDeviceQualitySettingsChanged();
+            }
         }
     }
 

@@ -10,5 +10,6 @@ public class InfoPopup : Popup {
     }
 
     public void OnPrivacyLink() {
+        Application.OpenURL("https://gamestudio.example/privacy");
     }
 }

@@ -1,0 +1,6 @@
+[System.Serializable]
+public class LevelAreaData
+{
+    public string Name;
+    public LevelData[] Levels;
+}
