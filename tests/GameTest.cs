@@ -80,6 +80,26 @@ public abstract class GameTest
     }
 
     /// <summary>
+    /// Boots and plays that level from level select through its fade and countdown, into gameplay
+    /// for a level without tutorials.
+    /// </summary>
+    protected static void PlayLevel(string level)
+    {
+        Boot();
+        Run("wait 3\nclick UI/LevelSelectScreen/ScrollView/" + level + "\nwait 2\nclick UI/LevelIntroScreen/PlayButton\nwait 4.5");
+    }
+
+    /// <summary>
+    /// Quits and starts again as a new process would, keeping the saved preferences.
+    /// </summary>
+    protected static void Relaunch()
+    {
+        EngineLoop.Reset();
+        ClearStatics();
+        Boot();
+    }
+
+    /// <summary>
     /// What a new process would have: no subscribers, no singletons, not paused.
     /// </summary>
     static void ClearStatics()

@@ -1,7 +1,12 @@
+using System.Text.RegularExpressions;
+
+using UnityEngine.Video;
 using Xunit;
 
 public class StartTests : GameTest
 {
+    int PlaylistStarts => Regex.Matches(Log.ToString(), "Playlist started: Music").Count;
+
     [Fact]
     public void BootShowsSplashThenLevelSelectWithMusic()
     {
@@ -13,5 +18,36 @@ public class StartTests : GameTest
         Assert.True(IsActive("UI/LevelSelectScreen"));
         Assert.False(IsActive("UI/CompanySplashScreen"));
         Assert.Contains("Playlist started: Music", Log.ToString());
+    }
+
+    [Fact]
+    public void TimerSkipAfterTheMovieEndedDoesNotLeaveAgain()
+    {
+        Boot();
+        Run("wait 7");
+
+        Assert.Equal(1, PlaylistStarts);
+        Assert.True(IsActive("UI/LevelSelectScreen"));
+    }
+
+    [Fact]
+    public void SkipWhileTheMoviePlaysEndsTheSplash()
+    {
+        Boot();
+        VideoPlayer movie = Find<VideoPlayer>("UI/CompanySplashScreen/movie");
+        for (int frame = 0; frame < 60 && !movie.isPlaying; frame++)
+        {
+            Run("wait 0.04");
+        }
+        Assert.True(movie.isPlaying);
+
+        // As the splash's own timer calls it, with no frame for the clip to end by itself.
+        Find<CompanySplashScreen>("UI/CompanySplashScreen").Skip();
+        Assert.False(movie.isPlaying);
+        Assert.Equal(1, PlaylistStarts);
+
+        Run("wait 7");
+        Assert.True(IsActive("UI/LevelSelectScreen"));
+        Assert.Equal(1, PlaylistStarts);
     }
 }
