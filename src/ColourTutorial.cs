@@ -107,9 +107,8 @@ public class ColourTutorial : Tutorial
 
     protected void Update()
     {
-        // This reads m_target every frame while active, so the object must only be active with a
-        // target set.
-        if (m_elementType != m_target.ElementType)
+        // Nothing to watch while Show found no target.
+        if (m_target != null && m_elementType != m_target.ElementType)
         {
             m_elementType = m_target.ElementType;
             RefreshIndicatorElement(m_target);

@@ -76,11 +76,13 @@ public class CompanySplashScreen : GameScreen
 
     public void Skip()
     {
-        // Skip is assumed to end playback through the Play callback, which then hides the screen.
+        // Skip ends playback through the Play callback, which hides the screen; before playback has
+        // begun, the screen is hidden here.
         if (!m_skipped && m_movie != null)
         {
             m_movie.Skip();
             m_skipped = true;
+            HideScreen();
         }
     }
 }

@@ -66,9 +66,9 @@ public class DecalController : MonoBehaviour
 	{
         foreach ( EasyDecal decal in m_decalCache )
 		{
-            // Decals may already have gone with a destroyed parent, so Unity's null check skips
-            // those.
-            if( decal.gameObject != null )
+            // Decals may already have gone with a destroyed parent; Unity's null check on the decal
+            // itself skips those, as reading gameObject from a destroyed one throws.
+            if( decal != null )
 			{
 				Destroy( decal.gameObject );
 			}

@@ -35,6 +35,8 @@ public class Popups : MonoBehaviour {
 
     private float m_transitionDuration = 1.0f;
 
+    private Tweener m_hideTween;
+
     public void Initialise() {
         m_popupsTransform = GetComponent<RectTransform>();
         m_inX = m_popupsTransform.anchoredPosition.x;
@@ -69,6 +71,10 @@ public class Popups : MonoBehaviour {
 	/// Throws if the requested type had no child found during Initialise.
 	/// </summary>
 	public void Show(Popups.Type type, float transitionDuration, System.Action onClosing) {
+        // A slide out still running ends first, so its completion cannot hide this popup.
+        if (m_hideTween != null) {
+            m_hideTween.Complete();
+        }
 		m_currentType = type;
         m_transitionDuration = transitionDuration;
         m_onClosing = onClosing;
@@ -84,10 +90,15 @@ public class Popups : MonoBehaviour {
 	}
 
 	public void Hide() {
+        // Already sliding out.
+        if (m_hideTween != null) {
+            return;
+        }
         float outX = m_inX + m_scaler.GetComponent<RectTransform>().sizeDelta.x;
 		// The current popup is deactivated only after the slide out completes.
-		m_popupsTransform.DOAnchorPosX(outX, m_transitionDuration).SetUpdate(true).OnComplete(
+		m_hideTween = m_popupsTransform.DOAnchorPosX(outX, m_transitionDuration).SetUpdate(true).OnComplete(
 			 delegate() {
+				m_hideTween = null;
 				m_popups[m_currentType].Hide();
 				gameObject.SetActive(false);
 				m_currentType = Popups.Type.NumTypes;

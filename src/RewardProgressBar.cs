@@ -31,6 +31,10 @@ public class RewardProgressBar : MonoBehaviour, ISerializationCallbackReceiver {
         Level.OnLevelInit += this.Reset;
     }
 
+    protected void OnDestroy() {
+        Level.OnLevelInit -= this.Reset;
+    }
+
     private void InitElements(float timeLimit) {
         RecreateElements(m_elementImages, m_colours);
         ResetElementsForLevel(m_limits, timeLimit, m_elementImages);

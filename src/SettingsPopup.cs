@@ -59,14 +59,17 @@ public class SettingsPopup : Popup {
 
         m_lowPowerToggle.isOn = GameController.Instance.DeviceQuality.LowPowerMode;
         m_systemPowerCheckMark.SetActive(GameController.Instance.DeviceQuality.SystemIsInLowPowerMode);
-        // A new handler is added on every refresh, so each Show adds one more subscription.
-        IOSPowerModeUtility.Instance.OnPowerModeChanged += delegate(bool inLowPowerMode) {
-            m_systemPowerCheckMark.SetActive(inLowPowerMode);
-                                                                                        };
+        // Removed first, so each refresh leaves a single subscription.
+        IOSPowerModeUtility.Instance.OnPowerModeChanged -= HandlePowerModeChanged;
+        IOSPowerModeUtility.Instance.OnPowerModeChanged += HandlePowerModeChanged;
         // Analytics toggle keeps its current state when there is no analytics instance.
         if (Analytics.gua != null) {
             m_analyticsToggle.isOn = !Analytics.gua.analyticsDisabled;
         }
+    }
+
+    private void HandlePowerModeChanged(bool inLowPowerMode) {
+        m_systemPowerCheckMark.SetActive(inLowPowerMode);
     }
 
     /// <summary>

@@ -1,4 +1,5 @@
 using System.Reflection;
+using System.Text.RegularExpressions;
 
 using UnityEngine;
 using UnityEngine.Audio;
@@ -24,14 +25,19 @@ public class PopupTests : GameTest
         Run("wait 1");
         Assert.Equal(0.0f, popups.anchoredPosition.x);
 
-        Run("click UI/Popups/Info/CloseButton\nwait 0.2");
+        // Back pressed again while sliding out closes it once.
+        Run("click UI/Popups/Info/CloseButton\nwait 0.2\nkey Escape");
         Assert.True(popups.anchoredPosition.x > 0.0f);
         Run("wait 0.5");
         Assert.False(IsActive("UI/Popups"));
+        Assert.Equal(2, Regex.Matches(Log.ToString(), "Sound: Pressed").Count);
 
-        Run("click UI/LevelSelectScreen/SettingsButton\nwait 1");
-        Assert.True(IsActive("UI/Popups/Settings"));
-        Assert.False(IsActive("UI/Popups/Info"));
+        // Another popup opened while one slides out stays up.
+        Run("click UI/LevelSelectScreen/SettingsButton\nwait 1\nclick UI/Popups/Settings/CloseButton\nwait 0.2");
+        Run("click UI/LevelSelectScreen/InfoButton\nwait 1");
+        Assert.True(IsActive("UI/Popups/Info"));
+        Assert.False(IsActive("UI/Popups/Settings"));
+        Assert.Equal(0.0f, popups.anchoredPosition.x);
     }
 
     [Fact]

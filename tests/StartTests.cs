@@ -31,6 +31,18 @@ public class StartTests : GameTest
     }
 
     [Fact]
+    public void SkipBeforeTheMovieStartsEndsTheSplash()
+    {
+        Boot();
+        // As the splash's own timer calls it when the movie is slow to load.
+        Find<CompanySplashScreen>("UI/CompanySplashScreen").Skip();
+
+        Run("wait 7");
+        Assert.True(IsActive("UI/LevelSelectScreen"));
+        Assert.Equal(1, PlaylistStarts);
+    }
+
+    [Fact]
     public void SkipWhileTheMoviePlaysEndsTheSplash()
     {
         Boot();

@@ -29,6 +29,12 @@ public class TutorialTests : GameTest
         Assert.False(IsActive("UI/HUDScreen/Tutorials"));
         Assert.False(IsActive("Level/TutorialCamera"));
         Assert.True(GameController.Instance.CurrentLevel.TimeLeft < 30.0f);
+
+        // Shown with no element of its target's name, it waits without failing.
+        ColourTutorial lost = new GameObject("LostTutorial", typeof(ColourTutorial)).GetComponent<ColourTutorial>();
+        lost.Show(null);
+        Run("wait 0.1");
+        Assert.False(lost.IsComplete());
     }
 
     [Fact]

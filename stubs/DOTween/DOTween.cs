@@ -74,6 +74,19 @@ namespace DG.Tweening
         }
 
         /// <summary>
+        /// Sends the tween to its end at once and calls its completion callback.
+        /// </summary>
+        public void Complete()
+        {
+            if (!m_killed)
+            {
+                m_options.delay = 0;
+                m_elapsed = m_duration;
+                Update();
+            }
+        }
+
+        /// <summary>
         /// Returns true once the tween is over.
         /// </summary>
         internal bool Update()

@@ -162,6 +162,7 @@ namespace UnityEngine
             if (this is Behaviour behaviour)
             {
                 behaviour.Disable();
+                behaviour.CallOnDestroy();
             }
             m_gameObject.m_components.Remove(this);
             m_destroyed = true;
@@ -169,8 +170,8 @@ namespace UnityEngine
     }
 
     /// <summary>
-    /// A component with a lifecycle: Awake, OnEnable, Start, Update and OnDisable are found by
-    /// name on the component's own class or its bases, private ones included.
+    /// A component with a lifecycle: Awake, OnEnable, Start, Update, OnDisable and OnDestroy are
+    /// found by name on the component's own class or its bases, private ones included.
     /// </summary>
     public class Behaviour : Component
     {
@@ -234,6 +235,17 @@ namespace UnityEngine
             {
                 m_live = false;
                 Call("OnDisable");
+            }
+        }
+
+        /// <summary>
+        /// OnDestroy, for a behaviour that was awoken.
+        /// </summary>
+        internal void CallOnDestroy()
+        {
+            if (m_awoken)
+            {
+                Call("OnDestroy");
             }
         }
 
@@ -454,6 +466,7 @@ namespace UnityEngine
             s_roots.Remove(this);
             foreach (Component component in m_components)
             {
+                (component as Behaviour)?.CallOnDestroy();
                 component.m_destroyed = true;
             }
             m_destroyed = true;
