@@ -112,7 +112,7 @@ public class DeviceQuality : MonoBehaviour
 
     public bool SystemIsInLowPowerMode
     {
-        get { return m_systemIsInInLowPowerMode; }
+        get { return m_systemIsInLowPowerMode; }
     }
 
     public bool SixtyFps
@@ -143,7 +143,7 @@ public class DeviceQuality : MonoBehaviour
 
     // Private Member Variables
     // -----------------------------
-    bool m_systemIsInInLowPowerMode;
+    bool m_systemIsInLowPowerMode;
 
     /////////////////////////////////////
     protected void Awake()
@@ -152,11 +152,11 @@ public class DeviceQuality : MonoBehaviour
         EquivalentDevice.SetSavedDeviceFunctions(new EquivalentDevice.GetSavedDevice(GetSavedDevice),
             new EquivalentDevice.SetSavedDevice(HandleEquivalentDeviceSet));
 
-        m_systemIsInInLowPowerMode = IOSPowerModeUtility.Instance.IsLowPowerModeEnabled;
+        m_systemIsInLowPowerMode = IOSPowerModeUtility.Instance.IsLowPowerModeEnabled;
 
         IOSPowerModeUtility.Instance.OnPowerModeChanged += (bool inLowPowerMode) =>
         {
-            m_systemIsInInLowPowerMode = inLowPowerMode;
+            m_systemIsInLowPowerMode = inLowPowerMode;
             Refresh();
         };
 
@@ -167,7 +167,7 @@ public class DeviceQuality : MonoBehaviour
 
     private void Refresh()
     {
-        DeviceQualityLevel level = DetermineDeviceQualityLevel(EquivalentDevice.Device, m_lowPowerMode || m_systemIsInInLowPowerMode);
+        DeviceQualityLevel level = DetermineDeviceQualityLevel(EquivalentDevice.Device, m_lowPowerMode || m_systemIsInLowPowerMode);
         ApplyDeviceQualityLevel(level);
     }
 
