@@ -119,11 +119,9 @@ public class Decal : MonoBehaviour
 			{
 				// Index of the bottom left corner of the quad
 				int bottomLeftQuadVertIndex = y * numVertsWide + x;
-				// The "top" corner is the next vertex along x and the "right" corner is one row up
-				// in y; the names do not match the axes.
-				int topLeftQuadVertIndex = bottomLeftQuadVertIndex + 1;
-				int bottomRightQuadVertIndex = bottomLeftQuadVertIndex + numVertsWide;
-				int topRightQuadVertIndex = bottomRightQuadVertIndex + 1;
+				int bottomRightQuadVertIndex = bottomLeftQuadVertIndex + 1;
+				int topLeftQuadVertIndex = bottomLeftQuadVertIndex + numVertsWide;
+				int topRightQuadVertIndex = topLeftQuadVertIndex + 1;
 				
 				// Each tri index is 3 so work out again where we are in the array.
 				int triIndex = ( y * numQuadsWide + x ) * ( 2 * 3 );
@@ -132,14 +130,14 @@ public class Decal : MonoBehaviour
 				int triIndex0 = triIndex;
 				int triIndex1 = triIndex + 3;
 				
-				// First tri - bottom left, bottom right, top left :
+				// First tri - bottom left, top left, bottom right :
 				indices[ triIndex0 ] = bottomLeftQuadVertIndex;
-				indices[ triIndex0 + 1 ] = bottomRightQuadVertIndex;
-				indices[ triIndex0 + 2 ] = topLeftQuadVertIndex;
+				indices[ triIndex0 + 1 ] = topLeftQuadVertIndex;
+				indices[ triIndex0 + 2 ] = bottomRightQuadVertIndex;
 				
-				// Second tri - top left, bottom right, top right
-				indices[ triIndex1 ] = topLeftQuadVertIndex;
-				indices[ triIndex1 + 1 ] = bottomRightQuadVertIndex;
+				// Second tri - bottom right, top left, top right
+				indices[ triIndex1 ] = bottomRightQuadVertIndex;
+				indices[ triIndex1 + 1 ] = topLeftQuadVertIndex;
 				indices[ triIndex1 + 2 ] = topRightQuadVertIndex;
 			}
 		}
