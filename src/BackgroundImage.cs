@@ -28,11 +28,11 @@ public class BackgroundImage : MonoBehaviour
     {
         // New width for parent.
         RectTransform rect = image.GetComponent<RectTransform>();
-        RectTransform parentRect = ((Transform)rect.parent).GetComponent<RectTransform>();
+        RectTransform parentRect = rect.parent.GetComponent<RectTransform>();
         Texture imageTexture = GetComponent<Image>().mainTexture;
         // Width over height: a 1024x512 texture gives 2, so a 600 wide parent yields 300 high.
-        float oneByAspect = (float)imageTexture.width / (float)imageTexture.height;
+        float aspect = (float)imageTexture.width / imageTexture.height;
 
-        rect.sizeDelta = new Vector2(parentRect.rect.width, parentRect.rect.width / oneByAspect);
+        rect.sizeDelta = new Vector2(parentRect.rect.width, parentRect.rect.width / aspect);
     }
 }

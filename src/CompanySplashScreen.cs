@@ -28,7 +28,7 @@ public class CompanySplashScreen : GameScreen
         GameObject movieGo = new GameObject("movie", typeof(UIMovie));
         movieGo.transform.SetParent(transform);
         m_movie = movieGo.GetComponent<UIMovie>();
-        m_movie.GetComponent<UIMovie>().Init(MOVIE_FILE_NAME, UI_HEIGHT);
+        m_movie.Init(MOVIE_FILE_NAME, UI_HEIGHT);
     }
 
     public override void Show()
