@@ -27,8 +27,8 @@ public class ScaleTransition
     /// The onComplete argument here is not passed on; callbacks are only taken by MoveIn and
     /// MoveOut.
     /// </summary>
-    public ScaleTransition(Graphic graphic, float outDeltaScale, Action onComplete = null)
-        :this(graphic.GetComponent<RectTransform>(), outDeltaScale)
+    public ScaleTransition(Graphic graphic, float outScaleFactor, Action onComplete = null)
+        :this(graphic.GetComponent<RectTransform>(), outScaleFactor)
     {
         
     }
@@ -37,15 +37,13 @@ public class ScaleTransition
 
     private Vector3 m_outScale = Vector3.zero;
 
-    public ScaleTransition(RectTransform transform, float outDeltaScale)
+    public ScaleTransition(RectTransform transform, float outScaleFactor)
     {
-        Vector3 delta = new Vector3(outDeltaScale, outDeltaScale, outDeltaScale);
-
         m_transform = transform;
         m_inScale = m_transform.localScale;
         // For example, an in scale of (1,1,1) and a factor of 0.5 gives an out scale of
         // (0.5,0.5,0.5); a factor of 0 collapses the element.
-        m_outScale = m_inScale * outDeltaScale;
+        m_outScale = m_inScale * outScaleFactor;
     }
 
     public void SetOut()
