@@ -61,7 +61,7 @@ public class RewardProgressBar : MonoBehaviour, ISerializationCallbackReceiver {
     /// <summary>
     /// Any existing segment images are destroyed first so repeated calls do not pile up children.
     /// </summary>
-    private void RecreateElements(Image[] elements, Color[] m_colours) {
+    private void RecreateElements(Image[] elements, Color[] colours) {
         ClearElementsImages(m_elementImages);
 
         RectTransform rect = GetComponent<RectTransform>();
@@ -70,7 +70,7 @@ public class RewardProgressBar : MonoBehaviour, ISerializationCallbackReceiver {
         float posX = rect.sizeDelta.x;
 
         for (int i = 0; i < 4; i++) {
-            Image image = CreateElementImage("Active_" + ((LevelData.Medal)i).ToString(), posX, width, rect.sizeDelta.y, m_colours[i], rect);
+            Image image = CreateElementImage("Active_" + ((LevelData.Medal)i).ToString(), posX, width, rect.sizeDelta.y, colours[i], rect);
             elements[i] = image;
             posX -= width;
         }
