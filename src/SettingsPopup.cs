@@ -76,11 +76,11 @@ public class SettingsPopup : Popup {
     /// Reads the slider directly; the passed value is ignored.
     /// </summary>
     public void OnMusicValueChanged(float useless) {
-        SetMusicDataValue(MUSIC_PARAMETER_NAME, m_musicSlider.value);
+        SetVolumeDataValue(MUSIC_PARAMETER_NAME, m_musicSlider.value);
     }
 
     public void OnSFXValueChanged(float useless) {
-        SetMusicDataValue(SFX_PARAMETER_NAME, m_sfxSlider.value);
+        SetVolumeDataValue(SFX_PARAMETER_NAME, m_sfxSlider.value);
     }
 
     public void OnAnalyticsValueChanged(bool value) {
@@ -106,7 +106,7 @@ public class SettingsPopup : Popup {
         SetMixerVolume(m_mixer, parameterName, volume);
     }
 
-    private void SetMusicDataValue(string parameterName, float volume) {
+    private void SetVolumeDataValue(string parameterName, float volume) {
         // Saved at once so each slider change persists.
         PlayerPrefs.SetFloat(parameterName, volume);
         PlayerPrefs.Save();
