@@ -8,7 +8,7 @@ namespace Scripts.Core.Tools.Render
         /// <summary>
         /// A fan of steps triangles around vertex 0, over rim vertices 1 to steps + 1.
         /// </summary>
-        public static int[] TringleFan(int steps)
+        public static int[] TriangleFan(int steps)
         {
             int[] indices = new int[steps * 3];
 
@@ -26,7 +26,7 @@ namespace Scripts.Core.Tools.Render
         /// A strip of triangles over vertices 0 to triangles + 1; every odd triangle is wound the
         /// other way so all face one way.
         /// </summary>
-        public static int[] TringleStrip(int triangles)
+        public static int[] TriangleStrip(int triangles)
         {
             int[] indices = new int[triangles * 3];
 

@@ -52,7 +52,7 @@ namespace Assets.UIShapes.Scripts.Core.Utils
                 vertices.Add(Vertex(new Vector2(vecX, vecY), uv, color));
             }
 
-            vh.AddUIVertexStream(vertices, ShapeTopology.TringleFan(steps).ToList());
+            vh.AddUIVertexStream(vertices, ShapeTopology.TriangleFan(steps).ToList());
         }
 
         /// <summary>
@@ -99,7 +99,7 @@ namespace Assets.UIShapes.Scripts.Core.Utils
                 vertices.Add(Vertex(offsetInner, uvInner, color));
             }
 
-            vh.AddUIVertexStream(vertices, ShapeTopology.TringleStrip(steps * 2).ToList());
+            vh.AddUIVertexStream(vertices, ShapeTopology.TriangleStrip(steps * 2).ToList());
         }
 
         /// <summary>
@@ -140,7 +140,7 @@ namespace Assets.UIShapes.Scripts.Core.Utils
             }
 
             // Two triangles per segment between consecutive points.
-            vh.AddUIVertexStream(vertices, ShapeTopology.TringleStrip((positions.Count - 1) * 2).ToList());
+            vh.AddUIVertexStream(vertices, ShapeTopology.TriangleStrip((positions.Count - 1) * 2).ToList());
         }
 
         /// <summary>
