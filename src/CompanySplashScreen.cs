@@ -34,7 +34,7 @@ public class CompanySplashScreen : GameScreen
     public override void Show()
     {
         // Playback waits for both the fade to finish and the movie to be ready, checked in Update.
-        GameController.Instance.UIController.FadeUpUI(() => { m_playWhenReady = true; }, 1f);
+        GameController.Instance.UIController.FadeUpUI(() => { m_playWhenReady = true; }, UIController.DEFAULT_SCREEN_TRANSITION_DURATION);
 
         m_skipped = false;
         m_hiding = false;
@@ -65,7 +65,7 @@ public class CompanySplashScreen : GameScreen
         // Guards against leaving twice, which would start the playlist again.
         if (!m_hiding)
         {
-            GameController.Instance.UIController.FadeDownUIAndThenShowScreen(UIController.ScreenType.LevelSelect, 1f);
+            GameController.Instance.UIController.FadeDownUIAndThenShowScreen(UIController.ScreenType.LevelSelect, UIController.DEFAULT_SCREEN_TRANSITION_DURATION);
 
             // Start the background music
             DarkTonic.MasterAudio.MasterAudio.OnlyPlaylistController.StartPlaylist("Music");

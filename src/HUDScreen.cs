@@ -150,14 +150,14 @@ public class HUDScreen : GameScreen
         // Returning from pause resumes through UnPause after the fade, which re-enables exit.
         if (PauseScreen.Paused)
         {
-            GameController.Instance.UIController.FadeUpUIWithoutPanel(UnPause, 0.5f);
+            GameController.Instance.UIController.FadeUpUIWithoutPanel(UnPause, UIController.DEFAULT_SCREEN_TRANSITION_DURATION_HALF);
         }
         else
         {
             m_canvasGroup.alpha = 1;
             if (GameController.Instance.UIController.FadePanelIsVisible())
             {
-                GameController.Instance.UIController.FadeUpUI(null, 1f);
+                GameController.Instance.UIController.FadeUpUI(null, UIController.DEFAULT_SCREEN_TRANSITION_DURATION);
             }
         }
     }
@@ -184,7 +184,7 @@ public class HUDScreen : GameScreen
     {
         if (m_canExit && !PauseScreen.Paused)
         {
-            GameController.Instance.UIController.FadeDownUIWithoutPanelAndThenShowScreen( UIController.ScreenType.Pause, 0.5f );
+            GameController.Instance.UIController.FadeDownUIWithoutPanelAndThenShowScreen( UIController.ScreenType.Pause, UIController.DEFAULT_SCREEN_TRANSITION_DURATION_HALF );
             m_canExit = false;
             PauseScreen.Paused = true;
             MasterAudio.PlaySound("Pressed");

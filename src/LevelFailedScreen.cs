@@ -11,7 +11,7 @@ public class LevelFailedScreen : GameScreen
     {
         // Starts invisible; the UI controller fades the active screen's canvas group up.
         GetComponent<CanvasGroup>().alpha = 0.0f;
-        GameController.Instance.UIController.FadeUpUIWithoutPanel(null, 1.0f);
+        GameController.Instance.UIController.FadeUpUIWithoutPanel(null, UIController.DEFAULT_SCREEN_TRANSITION_DURATION);
     }
 
     public void Restart()

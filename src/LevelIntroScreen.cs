@@ -6,7 +6,7 @@ public class LevelIntroScreen : GameScreen
 {
     public override void Show()
     {
-        GameController.Instance.UIController.FadeUpUI(null, 1.0f);
+        GameController.Instance.UIController.FadeUpUI(null, UIController.DEFAULT_SCREEN_TRANSITION_DURATION);
     }
 
     /// <summary>

@@ -23,7 +23,7 @@ public class LevelSelectScreen : GameScreen
             m_scrollRect.horizontalNormalizedPosition = (float)areaIndex / Mathf.Max(1, areas.Length - 1);
         }
 
-        GameController.Instance.UIController.FadeUpUI(null, 1.0f);
+        GameController.Instance.UIController.FadeUpUI(null, UIController.DEFAULT_SCREEN_TRANSITION_DURATION);
     }
 
     /// <summary>

@@ -62,7 +62,7 @@ public class PauseScreen : GameScreen {
 
         GameController.Instance.UIController.FadeUpUIWithoutPanel(delegate() {
                 m_textAnimator.DORestart(false);
-                }, 0.5f);
+                }, UIController.DEFAULT_SCREEN_TRANSITION_DURATION_HALF);
 	}
 
     public void GotoMainMenu() {
@@ -77,7 +77,7 @@ public class PauseScreen : GameScreen {
             nextArea = GameController.Instance.GameData.NextArea(GameController.Instance.CurrentLevelData.Area);
         }
 
-        GameController.Instance.UIController.FadeDownUIAndThenShowLevelSelectScreen(nextArea, 1.0f);
+        GameController.Instance.UIController.FadeDownUIAndThenShowLevelSelectScreen(nextArea, UIController.DEFAULT_SCREEN_TRANSITION_DURATION);
 
         MasterAudio.PlaySound("Pressed");
     }
@@ -97,7 +97,7 @@ public class PauseScreen : GameScreen {
 
     public void ResumeLevel() {
         m_textAnimator.DOPause();
-        GameController.Instance.UIController.FadeDownUIWithoutPanelAndThenShowScreen(UIController.ScreenType.HUD, 0.5f);
+        GameController.Instance.UIController.FadeDownUIWithoutPanelAndThenShowScreen(UIController.ScreenType.HUD, UIController.DEFAULT_SCREEN_TRANSITION_DURATION_HALF);
 
         MasterAudio.PlaySound("Pressed");
     }
